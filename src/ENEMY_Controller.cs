@@ -73,7 +73,7 @@ public class ENEMY_Controller : MonoBehaviour
 		// so no second order starts before the coroutine sets it back.
 		if (Master && mode == EnemyMode.STILL && CurrentHealth > 0)
 		{
-			if (CC.mode == CHAR_Controller.CharMode.STILL)
+			if (CC.mode == CHIP_Controller.ChipMode.STILL)
             {
 				FindChip();
 			}
