@@ -23,4 +23,36 @@ public class ExploreTests
         Scene.Play("w");
         Assert.Equal(new Vector3(5, 0, 5), Player.transform.position);
     }
+
+    [Fact]
+    public void WalkingStepsTurnsWithTheLightsAndNpcsAndBouncesOffWhatItHits()
+    {
+        Start();
+        Scene.Play("w");
+        Assert.Equal(new Vector3(5, 0, 5), Player.transform.position);
+        Scene.Play("w");
+        Assert.Equal(1, Heard("NPCHit"));
+        Assert.Equal(new Vector3(5, 0, 5), Player.transform.position);
+
+        Scene.Play("a");
+        Vector3 West = new Vector3(-1, 0, 0);
+        Assert.Equal(West, Player.transform.TransformDirection(Vector3.forward));
+        Assert.Equal(West, World.Light[0].TransformDirection(Vector3.forward));
+        Assert.Equal(West, World.NPC[1].TransformDirection(Vector3.forward));
+
+        Scene.Play("www");
+        Assert.Equal(new Vector3(3, 0, 5), Player.transform.position);
+        Assert.Equal(1, Heard("ScenarioHit"));
+
+        Scene.Play("awd");
+        Scene.Play("ww");
+        Assert.Equal(2, Heard("BreakableWall"));
+        Assert.True(Level("BreakableWall").activeSelf);
+        Scene.Play("w");
+        Assert.Equal(1, Heard("Whistle"));
+        Assert.False(Level("BreakableWall").activeSelf);
+        Assert.Equal(new Vector3(3, 0, 4), Player.transform.position);
+        Scene.Play("w");
+        Assert.Equal(new Vector3(2, 0, 4), Player.transform.position);
+    }
 }
