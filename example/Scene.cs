@@ -245,11 +245,11 @@ public static class Scene
         Solid("ArenaWall", Arena, new Vector3(0.3f, 0, -0.005f), "Wall", new Vector3(0.1f, 0.5f, 0.1f));
         Solid("ArenaWall", Arena, new Vector3(0, -0.3f, -0.005f), "Wall", new Vector3(0.5f, 0.1f, 0.1f));
         Solid("ArenaWall", Arena, new Vector3(0, 0.3f, -0.005f), "Wall", new Vector3(0.5f, 0.1f, 0.1f));
-        Fight.CC = Fighter("CHIP", Arena, "Empty", "Slash", "Shoot", "Wave", "Back", "Cross", "Fang", "Heal").AddComponent<CHIP_Controller>();
+        Fight.CC = Fighter("CHIP", "Player", Arena, "Empty", "Slash", "Shoot", "Wave", "Back", "Cross", "Fang", "Heal").AddComponent<CHIP_Controller>();
         Fight.CC.MC = Menu;
         Fight.CC.Skills = Fight.CC.transform.Find("Skills");
         Fight.CC.DefeatParticle = Fight.CC.transform.Find("DefeatParticle").GetComponent<ParticleSystem>();
-        Fight.EC = Fighter("ENEMY", Arena, "Empty", "Slash", "Shoot").AddComponent<ENEMY_Controller>();
+        Fight.EC = Fighter("ENEMY", "Enemy", Arena, "Empty", "Slash", "Shoot").AddComponent<ENEMY_Controller>();
         Fight.EC.CC = Fight.CC;
         Fight.EC.CHIP = Fight.CC.gameObject;
         Fight.EC.Skills = Fight.EC.transform.Find("Skills");
@@ -346,9 +346,9 @@ public static class Scene
     /// <summary>
     /// A fighter with its model as child 0, its skills and its defeat effect.
     /// </summary>
-    static GameObject Fighter(string Name, Transform Arena, params string[] SkillNames)
+    static GameObject Fighter(string Name, string Tag, Transform Arena, params string[] SkillNames)
     {
-        GameObject Fighter = Solid(Name, Arena, Origin, "Untagged", 0.06f);
+        GameObject Fighter = Solid(Name, Arena, Origin, Tag, 0.06f);
         Make("Model", Fighter.transform, Origin);
         Transform Skills = Make("Skills", Fighter.transform, Origin).transform;
         foreach (string Skill in SkillNames)

@@ -76,3 +76,21 @@ public class ElectricBoxTests
         Assert.Equal("10%", Menu.Completion.text);
     }
 }
+
+public class KeypadRuleTests
+{
+    [Fact]
+    public void DigitsWrapAtNineAndARootOverNineIsSummedAgain()
+    {
+        Start();
+        Scene.Play("swawdwo");
+        Close();
+        // 9 goes up to 0; 980 + 105 = 1085, 1 + 8 + 5 = 14, 1 + 4 = 5.
+        Scene.Play("sowo");
+        Assert.Equal("0", Player.DDC.Digit[1].text);
+        Scene.Play("sodoowddo");
+        Assert.Equal("9", Player.DDC.Digit[1].text);
+        Assert.Equal("8", Player.DDC.Digit[2].text);
+        Assert.False(World.LockedDoor.activeSelf);
+    }
+}

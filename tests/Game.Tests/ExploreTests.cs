@@ -1,9 +1,36 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 using static Game;
 
 public class ExploreTests
 {
+    [Fact]
+    public void TheProgramPlaysTheTitleAndStartsTheIntroFromItsInput()
+    {
+        TextReader In = Console.In;
+        TextWriter Out = Console.Out;
+        StringWriter Printed = new StringWriter();
+        try
+        {
+            Console.SetIn(new StringReader("..........x so"));
+            Console.SetOut(Printed);
+            Program.Main();
+        }
+        finally
+        {
+            Console.SetIn(In);
+            Console.SetOut(Out);
+        }
+        string[] Lines = Printed.ToString().Split(Environment.NewLine);
+        Assert.Equal(12, Array.FindAll(Lines, Line => Line.StartsWith("> ")).Length);
+        Assert.Contains("show StartLayout", Lines);
+        Assert.Contains("hide TITLE", Lines);
+        Assert.Contains("text DialogueText: ...", Lines);
+        Assert.Contains("sound CharacterSound x3", Lines);
+    }
+
     [Fact]
     public void StartingHidesTheTitleTypesTheIntroAndItsEndHandsOverControl()
     {

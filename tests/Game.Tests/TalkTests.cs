@@ -45,3 +45,44 @@ public class TalkTests
         Assert.Equal("20%", Menu.Completion.text);
     }
 }
+
+public class VendorTests
+{
+    [Fact]
+    public void TheVendorSellsFangFor1500SugarOnceAndOnlyWithEnoughSugar()
+    {
+        Start();
+        Scene.Play("dwwawo");
+        Assert.Equal("10%", Menu.Completion.text);
+        Read();
+        Scene.Play("o");
+        Engine.Run(2);
+        Assert.Equal("Seems you need more sweetness buddy", Said);
+        Close();
+        Assert.Equal(500, Menu.PlayerSugar);
+
+        Menu.UpdateSugar("Add", 1000);
+        Scene.Play("o");
+        Read();
+        Scene.Play("p");
+        Engine.Run(1);
+        Assert.Equal("You will regret it...", Said);
+        Close();
+        Assert.Equal(1500, Menu.PlayerSugar);
+
+        Scene.Play("o");
+        Read();
+        Scene.Play("o");
+        Assert.Equal(0, Menu.PlayerSugar);
+        Assert.Contains("Fang", Menu.LearnedSkill);
+        Assert.Equal("20%", Menu.Completion.text);
+        Close();
+        Assert.True(Typed("Here you go, enjoy"));
+
+        Scene.Play("o");
+        Read();
+        Assert.Equal("Go out, find the answers", Said);
+        Close();
+        Assert.Equal("20%", Menu.Completion.text);
+    }
+}
