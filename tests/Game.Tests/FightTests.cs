@@ -38,11 +38,11 @@ public class FightTests
         Assert.Equal(20 * Mathf.Log10(0.8f / 4), Ambient(), 3);
 
         // The chip slashes the cell ahead as the enemy walks into it, twice before it can strike.
-        Scene.Play("oooo");
+        Scene.Play("ooo");
         Assert.Equal(0, Fight.EC.CurrentHealth);
         Assert.False(Fight.EC.transform.GetChild(0).gameObject.activeSelf);
         Assert.True(Fight.EC.DefeatParticle.gameObject.activeSelf);
-        Engine.Run(2);
+        Engine.Run(3);
         Assert.False(Fight.FIGHT.activeSelf);
         Assert.Equal(20 * Mathf.Log10(0.8f), Ambient(), 3);
         Assert.Equal(100, Fight.CC.CurrentHealth);
