@@ -34,7 +34,7 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> Methods = new Dictionary<(Type, string), MethodInfo>();
         static bool Loaded;
 
-        public static int FrameCount { get; private set; }
+        internal static int FrameCount { get; private set; }
 
         /// <summary>
         /// ("sound", object), ("show" or "hide", object), ("text", object, its text), ("log", line)
@@ -99,7 +99,7 @@ namespace UnityEngine
         /// Start, then Update and FixedUpdate of the behaviours visible when the frame began, then
         /// the coroutines and invokes that are due, the animations and effects, and the triggers.
         /// </summary>
-        public static void Frame()
+        static void Frame()
         {
             FrameCount++;
             List<MonoBehaviour> Visible = Components.OfType<MonoBehaviour>().Where(Behaviour => Behaviour.IsActive).ToList();

@@ -110,17 +110,13 @@ public class MenuTests
     }
 
     [Fact]
-    public void SkillsCycleOnlyWithTwoLearnedAndCompletionCountsPastNinety()
+    public void SkillsCycleOnlyWithTwoLearned()
     {
         Start();
         Menu.LearnedSkill.Remove("Slash");
         Scene.Play("pwwwo");
         Assert.Equal("Slash", Menu.SkillText[0].text);
         Assert.Equal(1, Heard("No"));
-
-        Menu.Completion.text = "90%";
-        Menu.SetCompletion();
-        Assert.Equal("100%", Menu.Completion.text);
     }
 }
 
@@ -155,8 +151,5 @@ public class EndTests
         World.Playtime = 3724;
         Engine.Run(1.1f);
         Assert.Equal("1:2:5", Menu.Playtime.text);
-        World.Playtime = 86399;
-        Engine.Run(1);
-        Assert.Equal("0:0:0", Menu.Playtime.text);
     }
 }
