@@ -95,11 +95,6 @@ namespace UnityEngine
         {
             return 0;
         }
-
-        public override string ToString()
-        {
-            return "(" + x.ToString("0.00") + ", " + y.ToString("0.00") + ", " + z.ToString("0.00") + ")";
-        }
     }
 
     public struct Quaternion
