@@ -37,8 +37,8 @@ namespace UnityEngine
         internal static int FrameCount { get; private set; }
 
         /// <summary>
-        /// ("sound", object), ("show" or "hide", object), ("text", object, its text), ("log", line)
-        /// and ("url", address), in the order they happened.
+        /// ("sound", object), ("show" or "hide", object), ("text", object, its text), ("level", mixer
+        /// level, its value), ("log", line) and ("url", address), in the order they happened.
         /// </summary>
         public static readonly List<(string Kind, string Name, string Value)> Records = new List<(string Kind, string Name, string Value)>();
 

@@ -1,7 +1,8 @@
 // A stand-in of the Unity engine, written for this project: Unity can't run here. Nothing is drawn
-// or heard: sounds are recorded by the name of the AudioSource's object, animation clips are lists
-// of timed events, and a particle effect is its running time.
+// or heard: sounds are recorded by the name of the AudioSource's object, a mixer's levels by their
+// names, animation clips are lists of timed events, and a particle effect is its running time.
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace UnityEngine
 {
@@ -128,6 +129,10 @@ namespace UnityEngine.Audio
 
         public bool SetFloat(string name, float value)
         {
+            if (!Values.TryGetValue(name, out float Before) || Before != value)
+            {
+                Engine.Record("level", name, value.ToString("0.00", CultureInfo.InvariantCulture));
+            }
             Values[name] = value;
             return true;
         }

@@ -16,7 +16,7 @@ public class ExploreTests
         {
             Console.SetIn(new StringReader("..........x so"));
             Console.SetOut(Printed);
-            Program.Main();
+            Program.Main(Array.Empty<string>());
         }
         finally
         {
