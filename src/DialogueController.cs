@@ -124,7 +124,7 @@ public class DialogueController : MonoBehaviour
                 {
                     if(Index == Sentences.Count - 1)
                     {
-                        if (Selected == "Vendor1") { NextNo("Vendor1"); }
+                        if (Selected == "Vendor1" && Decision == false) { NextNo("Vendor1"); }
                         if (Selected == "Stat") { NextNo("Stat"); }                        
                     }
                 }
@@ -322,7 +322,7 @@ public class DialogueController : MonoBehaviour
                 // Pitch rises by 0.25 per letter and resets to 1 at each space, so each word
                 // climbs in pitch.
                 CharacterSound.pitch += .25f;                
-                if (String == ",") {
+                if (String == "," && Wait != 0f) {
                     Wait = CommaWait;
                 } else if (String == " "){
                     CharacterSound.pitch = 1;
@@ -339,7 +339,7 @@ public class DialogueController : MonoBehaviour
                 String = Letter.ToString();
                 CharacterSound.PlayOneShot(CharacterSound.clip);
                 CharacterSound.pitch += .25f;
-                if (String == ",") {
+                if (String == "," && Wait != 0f) {
                     Wait = CommaWait;
                 } else if (String == " "){
                     CharacterSound.pitch = 1;

@@ -617,8 +617,8 @@ public class ENEMY_Controller : MonoBehaviour
 
 		if (Physics.Raycast(transform.position, transform.TransformDirection(DistanceVector), out DistanceHit, DistanceLineLength))
 		{
-			// Hits closer than 0.35 are ignored and leave InDistance unchanged, so only targets
-			// near the end of the 0.4 ray count as in range.
+			// Hits closer than 0.35 count as nothing at range, so only targets near the end of the
+			// 0.4 ray count as in range.
 			if(DistanceHit.distance >= 0.35f)
             {
 				InDistance = DistanceHit.collider.gameObject.name;
@@ -627,6 +627,9 @@ public class ENEMY_Controller : MonoBehaviour
 					ResetMovement();
 				}
 				Debug.DrawRay(transform.position, transform.TransformDirection(DistanceVector) * DistanceHit.distance, Color.green, 1, false);
+			} else
+            {
+				InDistance = "None";
 			}
 		}
 		else

@@ -164,6 +164,11 @@ public class FIGHT_Controller : MonoBehaviour
     {
         CC.DefeatParticle.gameObject.SetActive(false);
         EC.DefeatParticle.gameObject.SetActive(false);
+        // The enemy strikes on until the effect ends; a skill left on would play again in the next fight.
+        EC.K.SetActive(false);
+        EC.L.SetActive(false);
+        EC.O.SetActive(false);
+        EC.P.SetActive(false);
         FIGHT.SetActive(false);
         OptionsController.Instance.RegularAmbient();
         if (EC.CurrentHealth <= 0)

@@ -390,12 +390,11 @@ public class MENU_Controller : MonoBehaviour
         switch (Button.name) //Raise Stat
         {
             case "11":
-                // A stat can rise past its cap by one step: Health at 990 becomes 1000, and is
-                // only clamped to 999 on the next try.
-                ChipHealth += 10;
+                // A raise stops at the cap: Health at 990 becomes 999.
+                ChipHealth = Mathf.Min(ChipHealth + 10, 999);
                 break;
             case "12":
-                ChipStamina += 10;
+                ChipStamina = Mathf.Min(ChipStamina + 10, 999);
                 break;
             case "13":
                 ChipStrength += 1;

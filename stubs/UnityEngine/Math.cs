@@ -215,6 +215,11 @@ namespace UnityEngine
             return Math.Abs(value);
         }
 
+        public static int Min(int a, int b)
+        {
+            return Math.Min(a, b);
+        }
+
         public static float Lerp(float a, float b, float t)
         {
             return a + (b - a) * Math.Clamp(t, 0f, 1f);

@@ -82,6 +82,19 @@ public class FightTests
     }
 
     [Fact]
+    public void TheEnemyShootsOnlyWhenTheChipIsAtRange()
+    {
+        Start();
+        Menu.LearnedSkill.Remove("Slash");
+        PreFightController.Instance.EnemyIndex = 2;
+        Player.EnterFight();
+        Fight.CC.transform.localPosition = new Vector3(0, 0, -0.005f);
+        Engine.Run(2);
+        Assert.Contains("Slash", Menu.LearnedSkill);
+        Assert.DoesNotContain("Shoot", Menu.LearnedSkill);
+    }
+
+    [Fact]
     public void DamageIsTripledFromBehindAndDoubledFromTheSide()
     {
         Still("Slash");
