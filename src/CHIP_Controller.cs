@@ -82,7 +82,7 @@ public class CHIP_Controller : MonoBehaviour {
                         // SKILL mode blocks further input, and OnTriggerEnter ignores walls and
                         // enemies while a skill runs. The skill object must set mode back itself.
                         mode = ChipMode.SKILL;
-                        Skill1.gameObject.SetActive(true);
+                        Skill1.SetActive(true);
                     }
                 } else {
                     WORLD_Controller.Instance.Audio("No");
@@ -92,7 +92,7 @@ public class CHIP_Controller : MonoBehaviour {
                     if(Skill2.GetComponent<SkillHelperController>().Cost <= CurrentStamina) {
                         Moves++;
                         mode = ChipMode.SKILL;
-                        Skill2.gameObject.SetActive(true);
+                        Skill2.SetActive(true);
                     }
                 } else {   
                     WORLD_Controller.Instance.Audio("No");

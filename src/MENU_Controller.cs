@@ -30,7 +30,7 @@ public class MENU_Controller : MonoBehaviour
         HORIZONTAL,
         VERTICAL
     }
-    MenuMode mode = new MenuMode();
+    MenuMode mode;
     //Stats
     public TextMeshPro SugarNumber;
     public TextMeshPro CostNumber;
@@ -141,7 +141,7 @@ public class MENU_Controller : MonoBehaviour
             {
                 PLAYER_Controller.Instance.ToggleObject();
                 WORLD_Controller.Instance.Audio("MenuClose");
-                transform.gameObject.SetActive(false);
+                gameObject.SetActive(false);
                 PLAYER_Controller.Instance.mode = PLAYER_Controller.PlayerMode.STILL;
             }
             else if (Input.GetKeyDown(KeyCode.W)) //Up

@@ -127,7 +127,7 @@ public class OptionsController : MonoBehaviour
                 PLAYER_Controller.Instance.ToggleObject();
                 WORLD_Controller.Instance.Audio("MenuClose");
                 // Closing hands control back to the player in the STILL mode.
-                gameObject.transform.gameObject.SetActive(false);
+                gameObject.SetActive(false);
                 PLAYER_Controller.Instance.mode = PLAYER_Controller.PlayerMode.STILL;
             }
             //Up or W
@@ -266,7 +266,7 @@ public class OptionsController : MonoBehaviour
                 }
                 // The displayed number, 0 to 100, is the stored level. Dividing by 100 gives the 0
                 // to 1 linear gain.
-                SetLevel("General", (float)float.Parse(GeneralNumber.text) / 100f);
+                SetLevel("General", float.Parse(GeneralNumber.text) / 100f);
                 break;
             case "12":
                 MusicNumber.text = (int.Parse(MusicNumber.text) - ChangeValue).ToString();
@@ -275,7 +275,7 @@ public class OptionsController : MonoBehaviour
                     MusicNumber.text = 0.ToString();
                     NumberStep1 = 0;
                 }
-                SetLevel("Music", (float)float.Parse(MusicNumber.text) / 100f);
+                SetLevel("Music", float.Parse(MusicNumber.text) / 100f);
                 break;
             case "13":
                 AmbientNumber.text = (int.Parse(AmbientNumber.text) - ChangeValue).ToString();
@@ -284,7 +284,7 @@ public class OptionsController : MonoBehaviour
                     AmbientNumber.text = 0.ToString();
                     NumberStep1 = 0;
                 }
-                SetLevel("Ambient", (float)float.Parse(AmbientNumber.text) / 100f);
+                SetLevel("Ambient", float.Parse(AmbientNumber.text) / 100f);
                 break;
             case "14":
                 EffectsNumber.text = (int.Parse(EffectsNumber.text) - ChangeValue).ToString();
@@ -293,7 +293,7 @@ public class OptionsController : MonoBehaviour
                     EffectsNumber.text = 0.ToString();
                     NumberStep1 = 0;
                 }
-                SetLevel("Effects", (float)float.Parse(EffectsNumber.text) / 100f);
+                SetLevel("Effects", float.Parse(EffectsNumber.text) / 100f);
                 break;
 
             case "21":
@@ -304,7 +304,7 @@ public class OptionsController : MonoBehaviour
                     GeneralNumber.text = 100.ToString();
                     NumberStep1 = 0;
                 }
-                SetLevel("General", (float)float.Parse(GeneralNumber.text) / 100f);
+                SetLevel("General", float.Parse(GeneralNumber.text) / 100f);
                 break;
             case "22":
                 MusicNumber.text = (int.Parse(MusicNumber.text) + ChangeValue).ToString();
@@ -313,7 +313,7 @@ public class OptionsController : MonoBehaviour
                     MusicNumber.text = 100.ToString();
                     NumberStep1 = 0;
                 }
-                SetLevel("Music", (float)float.Parse(MusicNumber.text) / 100f);
+                SetLevel("Music", float.Parse(MusicNumber.text) / 100f);
                 break;
             case "23":
                 AmbientNumber.text = (int.Parse(AmbientNumber.text) + ChangeValue).ToString();
@@ -322,7 +322,7 @@ public class OptionsController : MonoBehaviour
                     AmbientNumber.text = 100.ToString();
                     NumberStep1 = 0;
                 }
-                SetLevel("Ambient", (float)float.Parse(AmbientNumber.text) / 100f);
+                SetLevel("Ambient", float.Parse(AmbientNumber.text) / 100f);
                 break;
             case "24":
                 EffectsNumber.text = (int.Parse(EffectsNumber.text) + ChangeValue).ToString();
@@ -331,7 +331,7 @@ public class OptionsController : MonoBehaviour
                     EffectsNumber.text = 100.ToString();
                     NumberStep1 = 0;
                 }
-                SetLevel("Effects", (float)float.Parse(EffectsNumber.text) / 100f);
+                SetLevel("Effects", float.Parse(EffectsNumber.text) / 100f);
                 break;
         }
         CheckMinMax(NumberStep1);
@@ -365,11 +365,11 @@ public class OptionsController : MonoBehaviour
     {
         // Uses a quarter of the displayed ambient level. For example, 80 becomes 0.2, about -14
         // dB. The number shown is left unchanged.
-        SetLevel("Ambient", (float)float.Parse(AmbientNumber.text) / 100f /4);
+        SetLevel("Ambient", float.Parse(AmbientNumber.text) / 100f /4);
     }
     public void RegularAmbient()
     {
         // Restores ambient from the number still on screen.
-        SetLevel("Ambient", (float)float.Parse(AmbientNumber.text) / 100f);
+        SetLevel("Ambient", float.Parse(AmbientNumber.text) / 100f);
     }
 }

@@ -14,8 +14,8 @@ namespace TMPro
         {
             UnityEngine.Debug.Log("Trying to validate...");
 
-            // Only '0' to '9' (codes 48 to 57) pass. Returning char 0 rejects the keystroke.
-            if (ch < (char)48 || ch > (char)57) // Allow only digits 
+            // Only '0' to '9' pass. Returning char 0 rejects the keystroke.
+            if (ch < '0' || ch > '9') // Allow only digits 
                 return (char)0;
 
             int len = text.Length;

@@ -77,11 +77,6 @@ namespace UnityEngine
             get { return (Transform)Components[0]; }
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public bool activeSelf
         {
             get { return Active; }
