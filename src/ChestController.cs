@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class ChestController : MonoBehaviour {
     public Animator ChestAnimator;
-    public Transform ChesLid;
+    public Transform ChestLid;
     public int ChestSugar;    
 
     void Start() {
         ChestAnimator = GetComponent<Animator>();
-        ChesLid = transform.GetChild(0);
+        ChestLid = transform.GetChild(0);
         // Start overwrites any Inspector value, so every chest gives 750. The chest dialogue text
         // also says +750.
         ChestSugar = 750;

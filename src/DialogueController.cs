@@ -11,7 +11,7 @@ public class DialogueController : MonoBehaviour
 {
     public TextMeshPro TextDisplay;
     public List<string> Sentences;
-    public string String;
+    public string CurrentLetter;
     public int Index;
     float DefaultWait = 0.05f;
     float CommaWait = 0.5f;
@@ -317,14 +317,14 @@ public class DialogueController : MonoBehaviour
         IEnumerator Type() {
             foreach(char Letter in Sentences[Index].ToCharArray()) {
                 TextDisplay.text += Letter;
-                String = Letter.ToString();
+                CurrentLetter = Letter.ToString();
                 CharacterSound.PlayOneShot(CharacterSound.clip);
                 // Pitch rises by 0.25 per letter and resets to 1 at each space, so each word
                 // climbs in pitch.
                 CharacterSound.pitch += .25f;                
-                if (String == "," && Wait != 0f) {
+                if (CurrentLetter == "," && Wait != 0f) {
                     Wait = CommaWait;
-                } else if (String == " "){
+                } else if (CurrentLetter == " "){
                     CharacterSound.pitch = 1;
                 } else if (Wait != 0f) {
                     Wait = DefaultWait;
@@ -336,12 +336,12 @@ public class DialogueController : MonoBehaviour
         IEnumerator BuySkill() {
             foreach(char Letter in VendorYes.ToCharArray()) {
                 TextDisplay.text += Letter;
-                String = Letter.ToString();
+                CurrentLetter = Letter.ToString();
                 CharacterSound.PlayOneShot(CharacterSound.clip);
                 CharacterSound.pitch += .25f;
-                if (String == "," && Wait != 0f) {
+                if (CurrentLetter == "," && Wait != 0f) {
                     Wait = CommaWait;
-                } else if (String == " "){
+                } else if (CurrentLetter == " "){
                     CharacterSound.pitch = 1;
                 } else if (Wait != 0f) {
                     Wait = DefaultWait;
@@ -352,12 +352,12 @@ public class DialogueController : MonoBehaviour
         IEnumerator Refuse(string DisplaySentence) {
             foreach(char Letter in DisplaySentence.ToCharArray()) {
                 TextDisplay.text += Letter;
-                String = Letter.ToString();
+                CurrentLetter = Letter.ToString();
                 CharacterSound.PlayOneShot(CharacterSound.clip);
                 CharacterSound.pitch += .25f;
-                if (String == ",") {
+                if (CurrentLetter == ",") {
                     Wait = CommaWait;
-                } else if (String == " "){
+                } else if (CurrentLetter == " "){
                     CharacterSound.pitch = 1;
                 } else if (Wait != 0f) {
                     Wait = DefaultWait;
@@ -368,12 +368,12 @@ public class DialogueController : MonoBehaviour
         IEnumerator NoSugar() {
             foreach(char Letter in VendorSugar.ToCharArray()) {
                 TextDisplay.text += Letter;
-                String = Letter.ToString();
+                CurrentLetter = Letter.ToString();
                 CharacterSound.PlayOneShot(CharacterSound.clip);
                 CharacterSound.pitch += .25f;
-                if (String == ",") {
+                if (CurrentLetter == ",") {
                     Wait = CommaWait;
-                } else if (String == " "){
+                } else if (CurrentLetter == " "){
                     CharacterSound.pitch = 1;
                 } else if (Wait != 0f) {
                     Wait = DefaultWait;
@@ -415,7 +415,7 @@ public class DialogueController : MonoBehaviour
         public void EndDialogue() {
             Wait = DefaultWait;
             Index = 0;
-            String = "";
+            CurrentLetter = "";
             TextDisplay.text = "";
             PLAYER_Controller.Instance.mode = PLAYER_Controller.PlayerMode.STILL;
             if(Selected == "Sticker") {                
@@ -429,7 +429,7 @@ public class DialogueController : MonoBehaviour
         public void EndStat() {
             Wait = DefaultWait;
             Index = 0;
-            String = "";
+            CurrentLetter = "";
             TextDisplay.text = "";
             PLAYER_Controller.Instance.mode = PLAYER_Controller.PlayerMode.MENU;
             MENU_Controller.Instance.MASTER = true;
@@ -438,7 +438,7 @@ public class DialogueController : MonoBehaviour
         public void StartDialogue() {
 			Wait = DefaultWait;
             Index = 0;
-            String = "";
+            CurrentLetter = "";
             TextDisplay.text = "";
             StartCoroutine(Type());
         }

@@ -44,7 +44,7 @@ public class MENU_Controller : MonoBehaviour
     public TextMeshPro[] SkillText;
     public Transform Skill1;
     public Transform Skill2;
-    public int a = 0, b = 0;
+    public int Skill1Index = 0, Skill2Index = 0;
 
     public TextMeshPro Playtime;
     public TextMeshPro Completion;
@@ -108,11 +108,11 @@ public class MENU_Controller : MonoBehaviour
                             // Slot "15" steps the first skill index and "16" the second;
                             // SkillChanger wraps them into range.
                             case "15":
-                                a -= 1;
+                                Skill1Index -= 1;
                                 SkillChanger();
                                 break;
                             case "16":
-                                b -= 1;
+                                Skill2Index -= 1;
                                 SkillChanger();
                                 break;
                             default:
@@ -177,30 +177,30 @@ public class MENU_Controller : MonoBehaviour
     }
 
     /// <summary>
-    /// Keeps a and b inside 0..Count-1 after a step of one: -1 wraps to the last skill and Count
-    /// wraps to 0. A jump of more than one would not be caught.
+    /// Keeps Skill1Index and Skill2Index inside 0..Count-1 after a step of one: -1 wraps to the last
+    /// skill and Count wraps to 0. A jump of more than one would not be caught.
     /// </summary>
     private void SkillChanger()
     {
-        if (a < 0)
+        if (Skill1Index < 0)
         {
-            a = LearnedSkill.Count - 1;
+            Skill1Index = LearnedSkill.Count - 1;
         }
-        if (b < 0)
+        if (Skill2Index < 0)
         {
-            b = LearnedSkill.Count - 1;
+            Skill2Index = LearnedSkill.Count - 1;
         }
 
-        if (a == LearnedSkill.Count)
+        if (Skill1Index == LearnedSkill.Count)
         {
-            a = 0;
+            Skill1Index = 0;
         }
-        if (b == LearnedSkill.Count)
+        if (Skill2Index == LearnedSkill.Count)
         {
-            b = 0;
+            Skill2Index = 0;
         }
-        SkillText[0].text = LearnedSkill[a];
-        SkillText[1].text = LearnedSkill[b];
+        SkillText[0].text = LearnedSkill[Skill1Index];
+        SkillText[1].text = LearnedSkill[Skill2Index];
     }
 
     /// <summary>

@@ -35,7 +35,7 @@ public class OptionsController : MonoBehaviour
     Transform Button;
 
     public TextMeshPro GeneralNumber, MusicNumber, AmbientNumber, EffectsNumber;
-    int NumberStep1;
+    int FeedbackSound;
 
     private static OptionsController _instance;
     public static OptionsController Instance
@@ -253,7 +253,7 @@ public class OptionsController : MonoBehaviour
     {
         // Picks the feedback sound: column 1 plays "Lose", column 2 plays "Gain". It is set to 0
         // ("No") when a level hits its limit.
-        NumberStep1 = Column;
+        FeedbackSound = Column;
         switch (Button.name)
         {
             case "11":
@@ -262,7 +262,7 @@ public class OptionsController : MonoBehaviour
                 if (int.Parse(GeneralNumber.text) <= 0)
                 {
                     GeneralNumber.text = 0.ToString();
-                    NumberStep1 = 0;
+                    FeedbackSound = 0;
                 }
                 // The displayed number, 0 to 100, is the stored level. Dividing by 100 gives the 0
                 // to 1 linear gain.
@@ -273,7 +273,7 @@ public class OptionsController : MonoBehaviour
                 if (int.Parse(MusicNumber.text) <= 0)
                 {
                     MusicNumber.text = 0.ToString();
-                    NumberStep1 = 0;
+                    FeedbackSound = 0;
                 }
                 SetLevel("Music", float.Parse(MusicNumber.text) / 100f);
                 break;
@@ -282,7 +282,7 @@ public class OptionsController : MonoBehaviour
                 if (int.Parse(AmbientNumber.text) <= 0)
                 {
                     AmbientNumber.text = 0.ToString();
-                    NumberStep1 = 0;
+                    FeedbackSound = 0;
                 }
                 SetLevel("Ambient", float.Parse(AmbientNumber.text) / 100f);
                 break;
@@ -291,7 +291,7 @@ public class OptionsController : MonoBehaviour
                 if (int.Parse(EffectsNumber.text) <= 0)
                 {
                     EffectsNumber.text = 0.ToString();
-                    NumberStep1 = 0;
+                    FeedbackSound = 0;
                 }
                 SetLevel("Effects", float.Parse(EffectsNumber.text) / 100f);
                 break;
@@ -302,7 +302,7 @@ public class OptionsController : MonoBehaviour
                 if (int.Parse(GeneralNumber.text) >= 100)
                 {
                     GeneralNumber.text = 100.ToString();
-                    NumberStep1 = 0;
+                    FeedbackSound = 0;
                 }
                 SetLevel("General", float.Parse(GeneralNumber.text) / 100f);
                 break;
@@ -311,7 +311,7 @@ public class OptionsController : MonoBehaviour
                 if (int.Parse(MusicNumber.text) >= 100)
                 {
                     MusicNumber.text = 100.ToString();
-                    NumberStep1 = 0;
+                    FeedbackSound = 0;
                 }
                 SetLevel("Music", float.Parse(MusicNumber.text) / 100f);
                 break;
@@ -320,7 +320,7 @@ public class OptionsController : MonoBehaviour
                 if (int.Parse(AmbientNumber.text) >= 100)
                 {
                     AmbientNumber.text = 100.ToString();
-                    NumberStep1 = 0;
+                    FeedbackSound = 0;
                 }
                 SetLevel("Ambient", float.Parse(AmbientNumber.text) / 100f);
                 break;
@@ -329,17 +329,17 @@ public class OptionsController : MonoBehaviour
                 if (int.Parse(EffectsNumber.text) >= 100)
                 {
                     EffectsNumber.text = 100.ToString();
-                    NumberStep1 = 0;
+                    FeedbackSound = 0;
                 }
                 SetLevel("Effects", float.Parse(EffectsNumber.text) / 100f);
                 break;
         }
-        CheckMinMax(NumberStep1);
+        CheckMinMax(FeedbackSound);
     }
 
-    public void CheckMinMax(int NumberStep2)
+    public void CheckMinMax(int Sound)
     {
-        switch (NumberStep2)
+        switch (Sound)
         {
             case 0:
                 WORLD_Controller.Instance.Audio("No");
@@ -351,7 +351,7 @@ public class OptionsController : MonoBehaviour
                 WORLD_Controller.Instance.Audio("Gain");
                 break;
             default:
-                print("NumberStepError: " + NumberStep2);
+                print("NumberStepError: " + Sound);
                 break;
         }
     }
