@@ -146,14 +146,14 @@ public class WORLD_Controller : MonoBehaviour
             // Reading .materials gives this renderer its own material copies, so other objects
             // sharing the material keep their colour. Black is set here while the title hides, and
             // white is restored at the cover step.
-            Level1.GetComponent<MeshRenderer>().materials[0].color = new Color(0, 0, 0, 1f);
-            IntroMessageCover.GetComponent<MeshRenderer>().materials[0].color = new Color(0, 0, 0, 1f);
+            Level1.GetComponent<MeshRenderer>().materials[0].color = Color.black;
+            IntroMessageCover.GetComponent<MeshRenderer>().materials[0].color = Color.black;
             TITLE.SetActive(false);
         }
         else if (Object == "IntroMessageCover")
         {
-            Level1.GetComponent<MeshRenderer>().materials[0].color = new Color(1f, 1f, 1f, 1f);
-            IntroMessageCover.GetComponent<MeshRenderer>().materials[0].color = new Color(1f, 1f, 1f, 1f);
+            Level1.GetComponent<MeshRenderer>().materials[0].color = Color.white;
+            IntroMessageCover.GetComponent<MeshRenderer>().materials[0].color = Color.white;
             IntroMessageCover.SetActive(false);
         }
     }

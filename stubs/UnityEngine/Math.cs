@@ -272,5 +272,15 @@ namespace UnityEngine
         {
             get { return new Color(1, 0, 1, 1); }
         }
+
+        public static Color black
+        {
+            get { return new Color(0, 0, 0, 1); }
+        }
+
+        public static Color white
+        {
+            get { return new Color(1, 1, 1, 1); }
+        }
     }
 }
