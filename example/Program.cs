@@ -20,7 +20,7 @@ public static class Program
         }
         if (Arguments.Length == 3 && Arguments[0] == "dropdown")
         {
-            Dropdown(int.Parse(Arguments[1]), int.Parse(Arguments[2]));
+            Console.WriteLine(Dropdown(int.Parse(Arguments[1]), int.Parse(Arguments[2])));
             return;
         }
         Scene.Build();
@@ -64,8 +64,10 @@ public static class Program
         }
     }
 
-    /// <summary>Clicks the sample's button once, with its dropdowns at the given values.</summary>
-    static void Dropdown(int WithoutPlaceholder, int WithPlaceholder)
+    /// <summary>
+    /// Clicks the sample's button once, with its dropdowns at the given values, and gives its text.
+    /// </summary>
+    public static string Dropdown(int WithoutPlaceholder, int WithPlaceholder)
     {
         GameObject Sample = new GameObject("DropdownSample");
         DropdownSample Button = Sample.AddComponent<DropdownSample>();
@@ -79,6 +81,6 @@ public static class Program
         typeof(DropdownSample).GetField("dropdownWithoutPlaceholder", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Button, Plain);
         typeof(DropdownSample).GetField("dropdownWithPlaceholder", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Button, Placeholder);
         Button.OnButtonClick();
-        Console.WriteLine(Text.text);
+        return Text.text;
     }
 }

@@ -1,6 +1,4 @@
-using System.Reflection;
 using TMPro;
-using UnityEngine;
 using Xunit;
 
 public class SampleTests
@@ -23,23 +21,7 @@ public class SampleTests
     [Fact]
     public void TheDropdownButtonShowsBothValuesOrAnErrorWithoutASelection()
     {
-        Engine.Unload();
-        GameObject Sample = new GameObject("DropdownSample");
-        DropdownSample Button = Sample.AddComponent<DropdownSample>();
-        TextMeshProUGUI Text = Sample.AddComponent<TextMeshProUGUI>();
-        TMP_Dropdown Plain = new GameObject("Plain").AddComponent<TMP_Dropdown>();
-        TMP_Dropdown Placeholder = new GameObject("Placeholder").AddComponent<TMP_Dropdown>();
-        // Its fields are private and serialized: set as the Inspector would.
-        typeof(DropdownSample).GetField("text", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Button, Text);
-        typeof(DropdownSample).GetField("dropdownWithoutPlaceholder", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Button, Plain);
-        typeof(DropdownSample).GetField("dropdownWithPlaceholder", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Button, Placeholder);
-
-        Placeholder.value = -1;
-        Button.OnButtonClick();
-        Assert.Equal("Error: Please make a selection", Text.text);
-        Plain.value = 2;
-        Placeholder.value = 0;
-        Button.OnButtonClick();
-        Assert.Equal("Selected values:\n2 - 0", Text.text);
+        Assert.Equal("Error: Please make a selection", Program.Dropdown(2, -1));
+        Assert.Equal("Selected values:\n2 - 0", Program.Dropdown(2, 0));
     }
 }
